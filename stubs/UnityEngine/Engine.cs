@@ -74,7 +74,7 @@ namespace UnityEngine
     // Unity's player loop, in frames of a fixed step counted as whole frames, so game time never drifts.
     public static class PlayerLoop
     {
-        public const int FramesPerSecond = 50;
+        const int FramesPerSecond = 50;
         static long frameCount;
 
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
