@@ -76,6 +76,7 @@ public class BalloonChanger : MonoBehaviour {
                     BallonNumber += 1;
                 }
                 NumberBalloons = 3;
+                BallonButton.image.sprite = NextBallon[BallonNumber];
             }
             else
             {

@@ -44,9 +44,8 @@ public class UpgradeButtonClick : MonoBehaviour {
             Cost = Mathf.Round(BaseCost * Mathf.Pow(1.1f, Count));
             // Every purchase adds 1 to the tap damage, whatever UpgradeNumber is.
             DestroyNumberMultiplier += 1;
-            // Overwrites the damage on the shared balloon, so the upgrade bought last sets the
-            // value for all of them.
-            BalloonChanger.DestroyNumberMuliplier = DestroyNumberMultiplier;
+            // Adds to the damage on the shared balloon, so every upgrade's purchases count.
+            BalloonChanger.DestroyNumberMuliplier += 1;
 
             PlayerPrefs.SetFloat(ItemName + "ClickCost", Cost);
             PlayerPrefs.SetInt(ItemName + "DestroyNumberMultiplier", DestroyNumberMultiplier);

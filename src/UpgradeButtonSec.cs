@@ -47,9 +47,8 @@ public class UpgradeButtonSec : MonoBehaviour {
             // then 121.
             Cost = Mathf.Round(BaseCost * Mathf.Pow(1.1f, Count));
             DestroyNumberPerSec += 1;
-            // Replaces the balloon's damage per second rather than adding to it, so only the
-            // upgrade bought last counts.
-            BalloonChanger.DestroyNumberPerSec = DestroyNumberPerSec;
+            // Adds to the balloon's damage per second, so every upgrade's purchases count.
+            BalloonChanger.DestroyNumberPerSec += 1;
 
             PlayerPrefs.SetFloat((ItemName + "Cost"), Cost);
             PlayerPrefs.SetInt((ItemName + "DestroyNumberPerSec"), DestroyNumberPerSec);

@@ -88,6 +88,10 @@ public class GameTests
         Assert.Equal(3, game.Balloon.DestroyNumberMuliplier);
         Assert.Equal(12, pin.Cost);
         Assert.Equal("Pin\nPPC: 2\nCost: 12\nCount: 2", pin.InfoLabel.text);
+
+        game.Main.PopsCount = 100;
+        game.Execute("click dart");
+        Assert.Equal(4, game.Balloon.DestroyNumberMuliplier);
     }
 
     [Fact]
@@ -107,6 +111,10 @@ public class GameTests
         Assert.Equal(5, game.Main.PopsPerSecCount);
         Assert.Equal(1, game.Balloon.DestroyNumberPerSec);
         Assert.Equal("Wind\nPPS: 5\nCost: 550\nCount: 1", wind.InfoLabel.text);
+
+        game.Main.PopsCount = 50;
+        game.Execute("click bird");
+        Assert.Equal(2, game.Balloon.DestroyNumberPerSec);
     }
 
     [Fact]
