@@ -11,9 +11,7 @@ public class PanelLogic : MonoBehaviour {
 
     void Start()
     {
-        // ButtonToClick is already a Button, so this lookup returns the same component.
-        Button btn = ButtonToClick.GetComponent<Button>();
-        btn.onClick.AddListener(TaskOnClick);
+        ButtonToClick.onClick.AddListener(TaskOnClick);
 
         ButtonIsClicked = false;
 
